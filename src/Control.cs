@@ -103,6 +103,7 @@ public class Control : MonoBehaviour
     protected virtual void Update()
     {
         UpdateTouches();
+        UpdateMouse();
     }
     #endregion
 
