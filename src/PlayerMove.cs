@@ -18,6 +18,7 @@ public class PlayerMove : MonoBehaviour {
     float Frame;
     float CurRotateAngle;
     bool CanControl = true;
+    bool Finished;
     bool playSoundTurn;
     public Transform PlayerModel;
     public AudioClip SkiTurn;
@@ -107,13 +108,14 @@ public class PlayerMove : MonoBehaviour {
         }
 
         // Control follows timeScale, and a timeScale of zero disables steering and the push. This
-        // runs after steering, so the change takes effect next frame.
+        // runs after steering, so the change takes effect next frame. After the Finish trigger
+        // control stays off.
         if(Time.timeScale == 0.0f)
         {
             CanControl = false;
         }else
         {
-            CanControl = true;
+            CanControl = !Finished;
         }
     }
 
@@ -151,6 +153,7 @@ public class PlayerMove : MonoBehaviour {
         if (col.name == "Finish")
         {
             CanControl = false;
+            Finished = true;
         }
     }
 }
