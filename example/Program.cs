@@ -44,7 +44,8 @@ class Program
 
         GameObject button = new GameObject("SpeedUpButton");
         button.AddComponent<SmartButton>().buttonTexture = new Texture2D(1, 1);
-        button.AddComponent<SpeedUpButton>().Player = rider.transform;
+        SpeedUpButton speedUp = button.AddComponent<SpeedUpButton>();
+        speedUp.Player = rider.transform;
 
         GameObject popup = new GameObject("ScoresPopup");
         popup.AddComponent<ScoresTextScript>();
@@ -92,7 +93,7 @@ class Program
             bool won = UserInterface.Instance.Mode == InterfaceMode.Win;
             if (frame % 25 == 0 || won)
             {
-                Console.WriteLine($"t={Time.timeSinceLevelLoad:F2}s rider at {rider.transform.position} speed {body.velocity.magnitude:F1} "
+                Console.WriteLine($"t={Time.timeSinceLevelLoad:F2}s rider at {rider.transform.position} speed {body.velocity.magnitude:F1} button {(speedUp.isPressed ? "held" : "up")} "
                     + $"scores {ScoresCollector.Instance.Scores} mode {UserInterface.Instance.Mode} sounds [{string.Join(", ", sound.played.Select(c => c.name))}]");
                 Console.WriteLine("  drawn: " + string.Join(" | ", GUI.drawn.Select(d => d.text ?? "texture " + d.rect)));
                 sound.played.Clear();
