@@ -20,8 +20,8 @@ public class AnimLargeTramp : MonoBehaviour {
             SoundPlayer.PlaySound(audioJump.name);
             snowborder.animation.Play(animJump.name);
 
-            GameObject tempObject = Instantiate(ScoresPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity) as GameObject;
-            tempObject.GetComponent<ScoresTextScript>().Scores = Scores;
+            GameObject popup = Instantiate(ScoresPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity) as GameObject;
+            popup.GetComponent<ScoresTextScript>().Scores = Scores;
             ScoresCollector.Instance.Scores += Scores;
         }
 

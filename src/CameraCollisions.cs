@@ -24,16 +24,16 @@ public class CameraCollisions : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        Vector3 tempVectorFront = transform.position - target.position;
-        float tempFloat = tempVectorFront.magnitude;
+        Vector3 rayDirection = transform.position - target.position;
+        float cameraDistance = rayDirection.magnitude;
 
         RaycastHit hit;
-        if (Physics.Raycast(target.position, tempVectorFront, out hit, distance + 2))
+        if (Physics.Raycast(target.position, rayDirection, out hit, distance + 2))
         {
             // How far the hit lies inside the camera's current distance, plus a 0.3 margin,
             // clamped to [0, distance]. E.g. camera 6 away and hit at 4 gives 2.3, so it moves
             // 2.3*0.1 = 0.23 forward this frame.
-            distanceOffset = tempFloat - hit.distance + 0.3f;
+            distanceOffset = cameraDistance - hit.distance + 0.3f;
             distanceOffset = Mathf.Clamp(distanceOffset, 0, distance);
             transform.Translate(Vector3.forward * distanceOffset * ZoomK * 2f);
         }
@@ -46,12 +46,12 @@ public class CameraCollisions : MonoBehaviour {
             }
         }
 
-        // The side checks reuse tempFloat from the rear ray. Each clear check also lerps toward
+        // The side checks reuse cameraDistance from the rear ray. Each clear check also lerps toward
         // the rest position, so up to three lerps run per frame.
-        tempVectorFront = transform.position + Vector3.left;
-        if (Physics.Raycast(target.position, tempVectorFront, out hit, distance + 2))
+        rayDirection = transform.position + Vector3.left;
+        if (Physics.Raycast(target.position, rayDirection, out hit, distance + 2))
         {
-            distanceOffset = tempFloat - hit.distance + 0.3f;
+            distanceOffset = cameraDistance - hit.distance + 0.3f;
             distanceOffset = Mathf.Clamp(distanceOffset, 0, distance);
             transform.Translate(Vector3.left * distanceOffset * ZoomK * 2f);
         }
@@ -64,10 +64,10 @@ public class CameraCollisions : MonoBehaviour {
             }
         }
 
-        tempVectorFront = transform.position + Vector3.right;
-        if (Physics.Raycast(target.position, tempVectorFront, out hit, distance + 2))
+        rayDirection = transform.position + Vector3.right;
+        if (Physics.Raycast(target.position, rayDirection, out hit, distance + 2))
         {
-            distanceOffset = tempFloat - hit.distance + 0.3f;
+            distanceOffset = cameraDistance - hit.distance + 0.3f;
             distanceOffset = Mathf.Clamp(distanceOffset, 0, distance);
             transform.Translate(Vector3.right * distanceOffset * ZoomK * 2f);
         }

@@ -44,12 +44,12 @@ public class Finish : MonoBehaviour
             float levelTime = ScoresCollector.Instance.LevelTime;
 
             // Time bonus of 200 points per unit of LevelTime, truncated, e.g. 12.34 gives 2468.
-            int tempVar = (int)(levelTime*200);
-            GameObject tempObject = Instantiate(ScoresPrefab, new Vector3(0.5f, 0.5f, 0),Quaternion.identity) as GameObject;
+            int timeBonus = (int)(levelTime*200);
+            GameObject popup = Instantiate(ScoresPrefab, new Vector3(0.5f, 0.5f, 0),Quaternion.identity) as GameObject;
             // Sits at 0.2, below the 0.5 used for ramp popups.
-            tempObject.transform.position = new Vector3(0.5f, 0.2f, 0);
-            tempObject.GetComponent<ScoresTextScript>().Scores = tempVar;
-            ScoresCollector.Instance.Scores += tempVar;
+            popup.transform.position = new Vector3(0.5f, 0.2f, 0);
+            popup.GetComponent<ScoresTextScript>().Scores = timeBonus;
+            ScoresCollector.Instance.Scores += timeBonus;
             PlayerModel.animation["finish"].speed = AnimationSpeed;
             PlayerModel.animation.Play("finish");
             AnimationStarts = true;

@@ -13,8 +13,8 @@ public class SpeedUpButton : MonoBehaviour {
         ButtonTexture = button.buttonTexture;
 	    // Bottom-right corner, 2.25 default widths in from the right and two heights up. The width
 	    // is 1.5 default widths, and the height is the default height plus half a width.
-	    Rect tempRect = new Rect(Interface.FullScreen.width - Interface.defaultButtonSizeX * 2.25f, Interface.FullScreen.height - Interface.defaultButtonSizeY*2, Interface.defaultButtonSizeX + Interface.defaultButtonSizeX * 0.5f, Interface.defaultButtonSizeY + Interface.defaultButtonSizeX * 0.5f);
-        button.ControlRect = tempRect;
+	    Rect buttonRect = new Rect(Interface.FullScreen.width - Interface.defaultButtonSizeX * 2.25f, Interface.FullScreen.height - Interface.defaultButtonSizeY*2, Interface.defaultButtonSizeX + Interface.defaultButtonSizeX * 0.5f, Interface.defaultButtonSizeY + Interface.defaultButtonSizeX * 0.5f);
+        button.ControlRect = buttonRect;
 	}
 	
 	// Update is called once per frame

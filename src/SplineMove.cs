@@ -119,9 +119,9 @@ public class SplineMove : MonoBehaviour {
     {
         // The control point is the midpoint between this object and the target, raised by half
         // their distance. E.g. a target 10 away puts it 5 up at the 5-unit midpoint.
-        Vector3 newVector = targetPos - transform.position;
-        Vector3 newVector1 = Vector3.MoveTowards(transform.position, targetPos, newVector.magnitude/2);
-        center = newVector1 + Vector3.up * newVector.magnitude/2;
+        Vector3 toTarget = targetPos - transform.position;
+        Vector3 midpoint = Vector3.MoveTowards(transform.position, targetPos, toTarget.magnitude/2);
+        center = midpoint + Vector3.up * toTarget.magnitude/2;
         curve = new Bezier3(startPos, center, targetPos);
     }
 
