@@ -192,7 +192,7 @@ public class Control : MonoBehaviour
 	{
 		Touch touch = touches[i];
 		// Example: screen height 800 and touch y 100 gives 700 in top-left coordinates.
-		return new Vector2(touch.position.x, screenHeight - touches[i].position.y);
+		return new Vector2(touch.position.x, screenHeight - touch.position.y);
 	}
 
 	protected Vector2 GetRelativeTouchPosition(int i)

@@ -4,7 +4,7 @@ public class RotateAroundScript : MonoBehaviour {
 
     public Transform RotatePoint;
     public float Speed = 1;
-    public Vector3 RotateVector = new Vector3(0, 1, 0);
+    public Vector3 RotateVector = Vector3.up;
 
     void Start() { }
 

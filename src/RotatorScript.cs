@@ -5,7 +5,7 @@ public class RotatorScript : MonoBehaviour {
     
     public float Speed = 1;
     public bool BoundsCenterMode = false;
-    public Vector3 RotateVector = new Vector3(0,1,0);
+    public Vector3 RotateVector = Vector3.up;
 
     // Use this for initialization
     void Start () { }
