@@ -10,7 +10,6 @@ public class PlayerController : MonoBehaviour {
     public Transform MoveForcePoint;
     public Transform RotationForcePoint;
     public Transform PlayerModel;
-    Vector3 HorMoveForce;
     Vector3 Velocity;
     float G;
     float SpeedUp;

@@ -14,7 +14,6 @@ public class PlayerMove : MonoBehaviour {
     public float RotationMovementSlowdown = 6f;
     Vector3 ConstForce;
     float SpeedUp;
-    float SlowDown;
     float Frame;
     float CurRotateAngle;
     bool CanControl = true;

@@ -15,7 +15,6 @@ public class SplineMove : MonoBehaviour {
     private Vector3 center;
 
     public Bezier3 curve;
-    private float timer;
     public int SpheresCount;
     private bool isPreviewEnabled;
     

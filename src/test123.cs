@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 [ExecuteInEditMode ()]
 public class test123 : MonoBehaviour {
-    GameObject CurGameObject;
 	// Use this for initialization
 	void Start () {
         foreach(MeshRenderer item in transform.GetComponentsInChildren<MeshRenderer>()){
