@@ -46,9 +46,10 @@ public class CameraCollisions : MonoBehaviour {
             }
         }
 
-        // The side checks reuse cameraDistance from the rear ray. Each clear check also lerps toward
-        // the rest position, so up to three lerps run per frame.
-        rayDirection = transform.position + Vector3.left;
+        // The side checks aim from target at points one unit left and right of the camera, and reuse
+        // cameraDistance from the rear ray. Each clear check also lerps toward the rest position, so
+        // up to three lerps run per frame.
+        rayDirection = transform.position + Vector3.left - target.position;
         if (Physics.Raycast(target.position, rayDirection, out hit, distance + 2))
         {
             distanceOffset = cameraDistance - hit.distance + 0.3f;
@@ -64,7 +65,7 @@ public class CameraCollisions : MonoBehaviour {
             }
         }
 
-        rayDirection = transform.position + Vector3.right;
+        rayDirection = transform.position + Vector3.right - target.position;
         if (Physics.Raycast(target.position, rayDirection, out hit, distance + 2))
         {
             distanceOffset = cameraDistance - hit.distance + 0.3f;

@@ -113,10 +113,17 @@ public class RiderTests : Level
         GameObject wall = Make<Collider>("Wall").gameObject;
         wall.transform.position = new Vector3(0, 1, -2.75f);
         Run(20);
-        Assert.True(camera.transform.localPosition.z > -5);
+        Vector3 pulled = camera.transform.localPosition;
+        Assert.True(pulled.z > -5);
 
         Object.Destroy(wall);
         Run(30);
         Assert.Equal(rest, camera.transform.localPosition);
+
+        // The side rays aim from the rider, so the same wall pulls the same way wherever it stands.
+        rider.position = new Vector3(0, 0, 50);
+        Make<Collider>("Wall").transform.position = new Vector3(0, 1, 47.25f);
+        Run(20);
+        Assert.Equal(pulled.z, camera.transform.localPosition.z, 2);
     }
 }
