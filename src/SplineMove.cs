@@ -97,9 +97,8 @@ public class SplineMove : MonoBehaviour {
             {
                 for (int i = 0; i < spheres.Length; i++)
                 {
-                    // The parameter is i*0.1/(count/10) with integer division. With 40 markers
-                    // that is i*0.1/4, so t runs from 0 to 0.975.
-                    spheres[i].transform.position = curve.GetPoint((i * 0.1f) / (spheres.Length / 10));
+                    // The parameter is i/count. With 40 markers t runs from 0 to 0.975.
+                    spheres[i].transform.position = curve.GetPoint((float)i / spheres.Length);
                 }
             }
 
@@ -136,6 +135,11 @@ public class SplineMove : MonoBehaviour {
             }
         }
 
+        // Markers go onto the current curve at once; Update moves them as the target moves.
+        for (int i = 0; i < spheres.Length; i++)
+        {
+            spheres[i].transform.position = curve.GetPoint((float)i / spheres.Length);
+        }
 
             isPreviewEnabled = true;
     }

@@ -37,6 +37,8 @@ public class SceneTests : Level
         arc.ShowPreview();
         GameObject[] markers = GameObject.FindGameObjectsWithTag("Marker");
         Assert.Equal(10, markers.Length);
+        Run(1);
+        Near(arc.curve.GetPoint(0.5f), markers[5].transform.position);
 
         arc.target.position = new Vector3(20, 0, 0);
         Run(1);
