@@ -32,6 +32,7 @@ public class Finish : MonoBehaviour
                 // Freezes the game. Update keeps running, but deltaTime is zero from here on.
                 Time.timeScale = 0;
                 Camera.main.audio.mute = true;
+                AnimationStarts = false;
             }
         }
 
